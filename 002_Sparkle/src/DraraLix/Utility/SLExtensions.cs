@@ -1,0 +1,78 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+#if SILVERLIGHT
+#endif
+#if !SILVERLIGHT
+namespace DraraLix.Utility
+{
+#else
+namespace DraraLix.Utility
+{
+#endif
+	/// <summary>
+	/// Extension methods for silverlight
+	/// </summary>
+	public static class SLExtensions
+	{
+		/// <summary>
+		/// Cast object to target type
+		/// </summary>
+		/// <typeparam name="T">Type of return</typeparam>
+		/// <param name="source">Object source to clone</param>
+		/// <returns></returns>
+		public static T AlsavoSLClone<T>(this object source)
+		{
+			if (ReferenceEquals(source, null))
+				return default(T);
+
+			if (typeof(T).FullName != source.GetType().FullName)
+				throw new ArgumentException("The type must be serializable.", "source");
+
+			var returnValue = (T)Activator.CreateInstance(source.GetType());
+			clone(source, returnValue);
+			return returnValue;
+		}
+		/// <summary>
+		/// Clone a source object to target object
+		/// </summary>
+		/// <param name="source">Source object</param>
+		/// <param name="target">Target object</param>
+		public static void clone(object source, object target)
+		{
+			if (ReferenceEquals(source, null) || ReferenceEquals(target, null))
+				return;
+
+			if (target.GetType().FullName != source.GetType().FullName)
+				throw new ArgumentException("The type must be serializable.", "source");
+
+			var fieldInfo = new List<MemberInfo>(source.GetType().GetMembers(BindingFlags.Public | BindingFlags.GetField));
+			var sourcePropertyInfo = new List<PropertyInfo>(source.GetType().GetProperties());
+
+			sourcePropertyInfo.ForEach(propertie =>
+			{
+				if (propertie.PropertyType.IsClass && propertie.PropertyType != typeof(string))
+				{
+					var childSourceObj = propertie.GetValue(source, null);
+					if (childSourceObj == null)
+						return;
+
+					var childTargetObj = propertie.GetValue(target, null);
+					if (childTargetObj == null && childSourceObj != null)
+					{
+						childTargetObj = Activator.CreateInstance(propertie.PropertyType);
+						if (propertie.CanWrite)
+							propertie.SetValue(target, childTargetObj, null);
+					}
+					clone(childSourceObj, childTargetObj);
+				}
+				else
+					CopyValue(source, target, propertie);
+			});
+		}
+	    private static void CopyValue(object source, object target, PropertyInfo propertie)
+		{
+			propertie.SetValue(target, propertie.GetValue(source, null), null);
+		}
+	}
+}
