@@ -49,11 +49,11 @@ namespace Sparkle.Demo.Model
         /// <summary>
         /// Static, so one list is shared by every CountryLookup instance.
         /// </summary>
-        private static IList<CountryLookup> countries = new List<CountryLookup>();
+        private static IList<ILookup> countries = new List<ILookup>();
 
         public override IList<ILookup> GetValidList()
         {
-            return countries as IList<ILookup>;
+            return countries;
         }
     }
 }

@@ -283,6 +283,11 @@ namespace Sparkle.UI
                     registerdControl.OnDataBinding(control, metadata.GetValue(entity));
                 }
             }
+            else
+            {
+                // As in CreateControl, no registered control type: the caller may bind it.
+                OnUnknownBinding(this, bindingargs);
+            }
         }
 
         /// <summary>

@@ -237,6 +237,7 @@ namespace Sparkle.UI
         {
             GroupPanel panel = UIDefaults.CreateGroupPanel();
             panel.Title = groupName;
+            panel.Columns = this.Columns;
             panel.Width = FullWidth;
 
             return panel;
@@ -290,7 +291,7 @@ namespace Sparkle.UI
                 metaControl.AddControls(label, unknownControlLbl);
             }
 
-            if (metadata.LableAt == Sparkle.Lib.LabelLocation.TOP)
+            if (metadata.LableAt == Sparkle.Lib.LabelLocation.Top)
             {
                 metaControl.Orientation = Orientation.Vertical;
                 metaControl.VerticalAlignment = VerticalAlignment.Top;

@@ -104,7 +104,7 @@ namespace Sparkle.UI {
         private void getUIAtributes() {
             DisplayAttribute displayAttr = new DisplayAttribute();
             // When present, the Display attribute sets Order, and the title comes from its Name.
-            if (CustomAttribute.HasAttribute<DisplayAttribute>(_pInfo, ref displayAttr)) {
+            if (CustomAttribute.HasAttribute<DisplayAttribute>(_pInfo, out displayAttr)) {
                 _title = displayAttr.GetName();
                 _group = displayAttr.GetGroupName();
                 _description = displayAttr.GetDescription();
@@ -113,7 +113,7 @@ namespace Sparkle.UI {
 
             // Visualization is read after the setter check, so its ReadOnly value replaces the one
             // derived from CanWrite in either direction.
-            if (CustomAttribute.HasAttribute<VisualizationAttribute>(_pInfo, ref _visualization)) {
+            if (CustomAttribute.HasAttribute<VisualizationAttribute>(_pInfo, out _visualization)) {
                 _readOnly = _visualization.ReadOnly;
                 _visible = _visualization.Visible;
                 _enable = _visualization.Enable;
@@ -126,7 +126,7 @@ namespace Sparkle.UI {
         /// the list stays null and every value passes.
         /// </summary>
         public void GetValidationRules() {
-            if (!CustomAttribute.HasAttributes<ValidationAttribute>(_pInfo, ref validationList)) {
+            if (!CustomAttribute.HasAttributes<ValidationAttribute>(_pInfo, out validationList)) {
                 validationList = null;
             }
         }
