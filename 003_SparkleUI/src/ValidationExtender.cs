@@ -1,5 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Data;
 
 namespace Sparkle.UI
 {
@@ -16,8 +17,11 @@ namespace Sparkle.UI
         /// <param name="message">The message.</param>
         public static void SetErrorState(this Control control, string message)
         {
-            control.SetValue(Validation.ErrorsProperty, ValidationErrorBuilder.GetValidationErrors(message));
-            control.SetValue(Validation.HasErrorProperty, true);
+            BindingExpressionBase expression = GetBindingExpression(control);
+            if (expression != null)
+            {
+                Validation.MarkInvalid(expression, new ValidationError(new ExceptionValidationRule(), expression, message, null));
+            }
             // Each call adds one more pair of focus handlers; ClearErrorState removes only a
             // single pair.
             control.GotFocus += new RoutedEventHandler(ControlGotFocus);
@@ -55,9 +59,29 @@ namespace Sparkle.UI
             control.GotFocus -= new RoutedEventHandler(ControlGotFocus);
             control.LostFocus -= new RoutedEventHandler(ControlLostFocus);
 
-            // The error list is cleared along with HasError, so no stale messages remain.
-            control.SetValue(Validation.ErrorsProperty, null);
-            control.SetValue(Validation.HasErrorProperty, false);
+            BindingExpressionBase expression = GetBindingExpression(control);
+            if (expression != null)
+            {
+                Validation.ClearInvalid(expression);
+            }
+        }
+
+        /// <summary>
+        /// Finds the binding expression of the control's bound property, or null when it has none.
+        /// </summary>
+        /// <param name="control">The control.</param>
+        private static BindingExpressionBase GetBindingExpression(Control control)
+        {
+            LocalValueEnumerator values = control.GetLocalValueEnumerator();
+            while (values.MoveNext())
+            {
+                BindingExpressionBase expression = BindingOperations.GetBindingExpressionBase(control, values.Current.Property);
+                if (expression != null)
+                {
+                    return expression;
+                }
+            }
+            return null;
         }
     }
 }
