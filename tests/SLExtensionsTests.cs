@@ -25,6 +25,15 @@ namespace Sparkle.Tests
             return employee;
         }
 
+        public class Badge
+        {
+            private string _name;
+            public string Name { get { return _name; } set { _name = value; } }
+            public int Length { get { return _name.Length; } }
+            public char this[int index] { get { return _name[index]; } }
+            public Lookup Country { get; set; }
+        }
+
         [Fact]
         public void AlsavoSLClone_CopiesEveryPropertyIntoNewNestedInstances()
         {
@@ -49,6 +58,20 @@ namespace Sparkle.Tests
             copy.AddressDetails.Country.Key = "FR";
             Assert.Equal("Leeds", source.AddressDetails.Town);
             Assert.Equal("UK", source.AddressDetails.Country.Key);
+        }
+
+        [Fact]
+        public void AlsavoSLClone_SkipsGetterOnlyAndIndexedProperties_CopiesABaseTypedChildAsItsOwnType()
+        {
+            Badge source = new Badge { Name = "Ann", Country = new CountryLookup { Key = "UK" } };
+
+            Badge copy = source.AlsavoSLClone<Badge>();
+
+            Assert.Equal("Ann", copy.Name);
+            Assert.Equal(3, copy.Length);
+            Assert.IsType<CountryLookup>(copy.Country);
+            Assert.NotSame(source.Country, copy.Country);
+            Assert.Equal("UK", copy.Country.Key);
         }
 
         [Fact]

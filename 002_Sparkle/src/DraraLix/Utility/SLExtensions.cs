@@ -51,6 +51,10 @@ namespace DraraLix.Utility
 
 			sourcePropertyInfo.ForEach(propertie =>
 			{
+				// An indexer has no single value to copy.
+				if (propertie.GetIndexParameters().Length > 0)
+					return;
+
 				if (propertie.PropertyType.IsClass && propertie.PropertyType != typeof(string))
 				{
 					var childSourceObj = propertie.GetValue(source, null);
@@ -60,7 +64,7 @@ namespace DraraLix.Utility
 					var childTargetObj = propertie.GetValue(target, null);
 					if (childTargetObj == null && childSourceObj != null)
 					{
-						childTargetObj = Activator.CreateInstance(propertie.PropertyType);
+						childTargetObj = Activator.CreateInstance(childSourceObj.GetType());
 						if (propertie.CanWrite)
 							propertie.SetValue(target, childTargetObj, null);
 					}
@@ -72,7 +76,8 @@ namespace DraraLix.Utility
 		}
 	    private static void CopyValue(object source, object target, PropertyInfo propertie)
 		{
-			propertie.SetValue(target, propertie.GetValue(source, null), null);
+			if (propertie.CanWrite)
+				propertie.SetValue(target, propertie.GetValue(source, null), null);
 		}
 	}
 }
