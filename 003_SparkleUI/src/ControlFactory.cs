@@ -119,10 +119,9 @@ namespace Sparkle.UI
             {
                 if (metadata.MetaType.IsClass)
                 {
-                    // This creates a throwaway instance only to test which interfaces it
-                    // implements, so the property type must be a class with a public parameterless
-                    // constructor.
-                    if (Activator.CreateInstance(metadata.MetaType) is System.Collections.IEnumerable)
+                    // The property type itself is tested for the collection interfaces, so no
+                    // instance is needed; a class that is no collection reaches OnUnknownControl.
+                    if (typeof(System.Collections.IEnumerable).IsAssignableFrom(metadata.MetaType))
                     {
                         if (metadata.MetaType.IsGenericType)
                         {
@@ -138,7 +137,7 @@ namespace Sparkle.UI
                                 registerdControl = UIDefaults.RegisterdControls[typeof(System.Collections.ICollection)];
                             }
                         }
-                        else if (Activator.CreateInstance(metadata.MetaType) is System.Collections.ICollection)
+                        else if (typeof(System.Collections.ICollection).IsAssignableFrom(metadata.MetaType))
                         {
                             registerdControl = UIDefaults.RegisterdControls[typeof(System.Collections.ICollection)];
                         }
@@ -236,7 +235,7 @@ namespace Sparkle.UI
             {
                 if (metadata.MetaType.IsClass)
                 {
-                    if (Activator.CreateInstance(metadata.MetaType) is System.Collections.IEnumerable)
+                    if (typeof(System.Collections.IEnumerable).IsAssignableFrom(metadata.MetaType))
                     {
                         if (metadata.MetaType.IsGenericType)
                         {
@@ -249,7 +248,7 @@ namespace Sparkle.UI
                                 metatype = typeof(System.Collections.ICollection);
                             }
                         }
-                        else if (Activator.CreateInstance(metadata.MetaType) is System.Collections.ICollection)
+                        else if (typeof(System.Collections.ICollection).IsAssignableFrom(metadata.MetaType))
                         {
                             metatype = typeof(System.Collections.ICollection);
                         }

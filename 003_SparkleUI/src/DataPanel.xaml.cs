@@ -76,9 +76,9 @@ namespace Sparkle.UI
         /// <param name="e">The <see cref="System.Windows.SizeChangedEventArgs"/> instance containing the event data.</param>
         private void DataPanel_SizeChanged(object sender, SizeChangedEventArgs e)
         {
-            // The panel copies the parent's Width property, not its actual rendered size, so a
-            // parent without an explicit Width passes NaN.
-            this.Width = (this.Parent as FrameworkElement).Width;
+            // The panel follows the parent's rendered size, which layout sets even when the
+            // parent has no explicit Width.
+            this.Width = (this.Parent as FrameworkElement).ActualWidth;
         }
 
         #region Properties
@@ -317,7 +317,7 @@ namespace Sparkle.UI
                     if (metadata.Visualization.FullWidth)
                         control.Width = this.FullWidth - this.LabelWidth;
                     else if (metadata.Visualization.Width > 0)
-                        control.Width = this.ControlWidth - metadata.Visualization.Width;
+                        control.Width = metadata.Visualization.Width;
 
                     if (metadata.Visualization.Height > 0)
                     {

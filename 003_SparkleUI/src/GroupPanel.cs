@@ -34,15 +34,18 @@ namespace Sparkle.UI {
         Grid grid = new Grid();
 
         public GroupPanel() {
+            // Each panel gets its own Templates collection, not the one shared default.
+            this.SetValue(ControlsProperty, new System.Collections.ObjectModel.Collection<MetaControl>());
             this.Loaded += new RoutedEventHandler(GroupPanel_Loaded);
             this.SizeChanged += new SizeChangedEventHandler(GroupPanel_SizeChanged);
         }
 
         /// <summary>
         /// Only full-width controls follow the panel's Width; other controls keep their own size.
+        /// Once loaded, the controls are in the inner grid rather than the panel itself.
         /// </summary>
         private void GroupPanel_SizeChanged(object sender, SizeChangedEventArgs e) {
-            foreach (UIElement item in this.Children) {
+            foreach (UIElement item in (grid.Children.Count > 0 ? grid.Children : this.Children)) {
                 if (item is MetaControl) {
                     MetaControl control = item as MetaControl;
                     if (control.IsFullWidth)
@@ -118,7 +121,7 @@ namespace Sparkle.UI {
 
                     switch (_columns) {
                         case Column.Single:
-                            modRow++;
+                            modCol = 0;
                             break;
                         case Column.Triple:
                             modCol = currentColumn % 3;
@@ -139,7 +142,7 @@ namespace Sparkle.UI {
                     }
 
                     if (control.IsFullWidth) {
-                        child.SetValue(Grid.RowProperty, modRow - 1);
+                        child.SetValue(Grid.RowProperty, modRow);
                         //First Column
                         child.SetValue(Grid.ColumnProperty, 0);
                         // Resetting the counter to a multiple of the column count makes the next
@@ -161,7 +164,7 @@ namespace Sparkle.UI {
                                 break;
                         }
                     } else {
-                        child.SetValue(Grid.RowProperty, modRow - 1);
+                        child.SetValue(Grid.RowProperty, modRow);
                         child.SetValue(Grid.ColumnProperty, modCol);
                         currentColumn++;
                     }

@@ -235,12 +235,14 @@ namespace Sparkle.UI {
                     } catch (Exception ex) {
                         if (NotifyOnValidationError && _clientValidate != null) {
                             _clientValidate(false, ex.Message);
+                            return returnValue;
                         }
                     }
                 }
             }
 
-            // The rule check runs on whatever value results, converted or not.
+            // The rule check runs on whatever value results, converted or not, unless a
+            // conversion error was just reported.
             bool isValid = Validate(returnValue);
 
             return returnValue;

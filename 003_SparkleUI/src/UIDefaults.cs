@@ -32,10 +32,9 @@ namespace Sparkle.UI
         private static MetaControl _defaultMetaControl = new MetaControl();
         private static TextBlock _defaultLabelControl = new TextBlock();
         /// <summary>
-        /// Default error text is red: a Color initializer that sets only R = 255 leaves G, B and
-        /// alpha at zero.
+        /// Default error text is red: opaque, with R = 255 and G and B left at zero.
         /// </summary>
-        private static TextBlock _defaultErrrorControl = new TextBlock() { Foreground = new SolidColorBrush() { Color = new Color() { R = 255 } } };
+        private static TextBlock _defaultErrrorControl = new TextBlock() { Foreground = new SolidColorBrush() { Color = new Color() { A = 255, R = 255 } } };
 
 
 

@@ -22,8 +22,10 @@ namespace Sparkle.UI
             {
                 Validation.MarkInvalid(expression, new ValidationError(new ExceptionValidationRule(), expression, message, null));
             }
-            // Each call adds one more pair of focus handlers; ClearErrorState removes only a
-            // single pair.
+            // The pair is removed first so that repeated calls keep one pair, which
+            // ClearErrorState removes.
+            control.GotFocus -= new RoutedEventHandler(ControlGotFocus);
+            control.LostFocus -= new RoutedEventHandler(ControlLostFocus);
             control.GotFocus += new RoutedEventHandler(ControlGotFocus);
             control.LostFocus += new RoutedEventHandler(ControlLostFocus);
         }
