@@ -47,7 +47,7 @@ namespace Sparkle.UI
 
         #endregion Constructor
 
-        #region Implementation of IBasicControlFactory
+        #region Implementation of IControlFactory
 
         /// <summary>
         /// Occurs when [on binding].
@@ -91,9 +91,7 @@ namespace Sparkle.UI
                 return eArgs.Control;
             }
 
-            Type metatype;
-
-            metatype = null;
+            Type metatype = null;
 
             // The exact property type is tried first and then its direct base type only; types
             // further up the hierarchy are not searched.
@@ -197,9 +195,8 @@ namespace Sparkle.UI
 
             MetaBinding binding = new MetaBinding(metadata.Name);
 
-            // The metadata object itself acts as the value converter, so this cast fails unless
-            // Metadata implements IValueConverter.
-            binding.Converter = (System.Windows.Data.IValueConverter)metadata;
+            // The metadata object itself acts as the value converter.
+            binding.Converter = metadata;
 
             if (metadata.ReadOnly)
             {

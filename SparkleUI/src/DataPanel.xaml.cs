@@ -187,9 +187,6 @@ namespace Sparkle.UI
             if (DataContext == null)
                 return;
 
-            // The empty list made here is replaced straight away by the one from the provider.
-            metadataList = new List<Metadata>();
-
             metadataList = MetadataProvider.GetVisibleMetadataCollection(DataContext);
 
             var res = from x in metadataList
@@ -206,9 +203,7 @@ namespace Sparkle.UI
 
             foreach (var item in res)
             {
-                GroupPanel panel = null;
-
-                panel = createGroupPanel(item.GroupName);
+                GroupPanel panel = createGroupPanel(item.GroupName);
 
                 generatedGroupPanels.Add(panel);
 
@@ -245,11 +240,7 @@ namespace Sparkle.UI
 
         private MetaControl createMetaControl(Metadata metadata)
         {
-            MetaControl metaControl = UIDefaults.CreateMetaControl();
-
-            metaControl = createMetaControl(metadata, metaControl);
-
-            return metaControl;
+            return createMetaControl(metadata, UIDefaults.CreateMetaControl());
         }
 
         private MetaControl createMetaControl(Metadata metadata, MetaControl metaControl)
@@ -264,7 +255,7 @@ namespace Sparkle.UI
                 control = SupplyAdditionalControlDelegate(metadata);
 
             if (control == null)
-                control = UIDefaults.DefaultControlFactory.CreateControl(metadata) as Control;
+                control = UIDefaults.DefaultControlFactory.CreateControl(metadata);
 
             if (control != null)
             {

@@ -97,10 +97,10 @@ namespace Sparkle.UI {
             this.Children.CopyTo(copyChildren, 0);
             this.Children.Clear();
 
-            var titleGroup = CreateGroupPanel(Title);
-            titleGroup.SetValue(Grid.RowProperty, 0);
-            titleGroup.SetValue(Grid.ColumnProperty, 0);
-            this.Children.Add(titleGroup);
+            var titleBar = CreateTitleBar(Title);
+            titleBar.SetValue(Grid.RowProperty, 0);
+            titleBar.SetValue(Grid.ColumnProperty, 0);
+            this.Children.Add(titleBar);
 
             this.Children.Add(grid);
             setControlPosition(copyChildren);
@@ -179,10 +179,10 @@ namespace Sparkle.UI {
         /// The width is the panel Width less UIDefaults.Margin on each side, read once when the
         /// border is built.
         /// </summary>
-        private Border CreateGroupPanel(string groupName) {
+        private Border CreateTitleBar(string groupName) {
             Border border = new Border() {
                 Margin = UIDefaults.GetMargin(),
-                CornerRadius = new CornerRadius(7),
+                CornerRadius = new CornerRadius(HeadCornerRadius),
                 HorizontalAlignment = System.Windows.HorizontalAlignment.Left,
                 Width = this.Width - UIDefaults.Margin * 2,
                 Background = new SolidColorBrush() {

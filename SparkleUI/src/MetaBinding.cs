@@ -15,9 +15,7 @@ namespace Sparkle.UI
         public MetaBinding(String path, Metadata metadata) :
             base(path)
         {
-            // The explicit cast throws InvalidCastException if metadata does not implement
-            // IValueConverter; a null metadata gives a null converter.
-            this.Converter = (IValueConverter)metadata;
+            this.Converter = metadata;
         }
     }
 }

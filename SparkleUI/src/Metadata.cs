@@ -102,7 +102,7 @@ namespace Sparkle.UI {
         }
 
         private void getUIAtributes() {
-            DisplayAttribute displayAttr = new DisplayAttribute();
+            DisplayAttribute displayAttr;
             // When present, the Display attribute sets Order, and the title comes from its Name.
             if (CustomAttribute.HasAttribute<DisplayAttribute>(_pInfo, out displayAttr)) {
                 _title = displayAttr.GetName();
@@ -243,7 +243,7 @@ namespace Sparkle.UI {
 
             // The rule check runs on whatever value results, converted or not, unless a
             // conversion error was just reported.
-            bool isValid = Validate(returnValue);
+            Validate(returnValue);
 
             return returnValue;
         }

@@ -6,8 +6,7 @@ namespace Sparkle.UI {
 
     public class MetadataProvider : IMetadataProvider {
         public Metadata GetMetadata(object entity, PropertyInfo pInfo) {
-            Metadata metaData = new Metadata(pInfo);
-            return metaData;
+            return new Metadata(pInfo);
         }
 
         /// <summary>
@@ -32,8 +31,7 @@ namespace Sparkle.UI {
             if (propertyInfo == null)
                 throw new NullReferenceException("propertyName not found.");
 
-            Metadata metadata = new Metadata(propertyInfo);
-            return metadata;
+            return new Metadata(propertyInfo);
         }
 
         /// <summary>

@@ -11,9 +11,9 @@ namespace Sparkle.UI.Utility {
         public static string[] GetNames(Type enumeration) {
             List<string> items = new List<String>();
 
-            FieldInfo[] properties = enumeration.GetFields(BindingFlags.Static | BindingFlags.Public);
-            foreach (FieldInfo properyInfo in properties) {
-                items.Add(properyInfo.Name);
+            FieldInfo[] fields = enumeration.GetFields(BindingFlags.Static | BindingFlags.Public);
+            foreach (FieldInfo field in fields) {
+                items.Add(field.Name);
             }
 
             return items.ToArray();
@@ -22,11 +22,11 @@ namespace Sparkle.UI.Utility {
         public static Dictionary<string, object> GetEnumCollection(Type enumeration) {
             Dictionary<string, object> items = new Dictionary<string, object>();
 
-            FieldInfo[] properties = enumeration.GetFields(BindingFlags.Static | BindingFlags.Public);
-            foreach (FieldInfo properyInfo in properties) {
+            FieldInfo[] fields = enumeration.GetFields(BindingFlags.Static | BindingFlags.Public);
+            foreach (FieldInfo field in fields) {
                 // Keys are names, so members sharing a value still get separate entries; Parse
                 // returns the boxed enum value.
-                items.Add(properyInfo.Name, Enum.Parse(enumeration, properyInfo.Name, true));
+                items.Add(field.Name, Enum.Parse(enumeration, field.Name, true));
             }
 
             return items;

@@ -1,15 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
-#if SILVERLIGHT
-#endif
-#if !SILVERLIGHT
 namespace DraraLix.Utility
 {
-#else
-namespace DraraLix.Utility
-{
-#endif
 	/// <summary>
 	/// Extension methods for silverlight
 	/// </summary>
@@ -46,7 +39,6 @@ namespace DraraLix.Utility
 			if (target.GetType().FullName != source.GetType().FullName)
 				throw new ArgumentException("The type must be serializable.", "source");
 
-			var fieldInfo = new List<MemberInfo>(source.GetType().GetMembers(BindingFlags.Public | BindingFlags.GetField));
 			var sourcePropertyInfo = new List<PropertyInfo>(source.GetType().GetProperties());
 
 			sourcePropertyInfo.ForEach(propertie =>
@@ -62,7 +54,7 @@ namespace DraraLix.Utility
 						return;
 
 					var childTargetObj = propertie.GetValue(target, null);
-					if (childTargetObj == null && childSourceObj != null)
+					if (childTargetObj == null)
 					{
 						childTargetObj = Activator.CreateInstance(childSourceObj.GetType());
 						if (propertie.CanWrite)
